@@ -959,4 +959,28 @@ namespace AstDocReport {
             }
         }
     }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    public enum TableAlignment
+    {
+        center,
+        left,
+        right,
+    }
+
+    public enum ParagraphStatus
+    {
+        kNone = 0,
+        kPicture = 5,
+    }
+
+    public enum eDisplayOptions
+    {
+        ForAllLoadcases,
+        Detailed,
+        DetailedForFailedChecksOnly,
+        None,
+        Simplified,
+    }
 }
