@@ -226,7 +226,7 @@ namespace AstDocReport {
                 RTFDocumentReport rtf = new RTFDocumentReport(m_SerializedStream, ReportPath);
 
                 rtf.SupportMathMlAndGreekLetters = (m_bMakeGreekSubstitutions && m_bSupportMathMl);
-                rtf.ParseXML();
+                ret = rtf.ParseXML();
             }
             catch (Exception)
             {
