@@ -21,7 +21,7 @@ namespace AstDocReport
         }
         /// <summary>
         /// Loads a report saved as XML. If the file is not valid XML for DocumentReport, the error
-        /// is swallowed and m_DocReport stays null, so the line after the try then throws.
+        /// is swallowed and an empty report takes its place, as in a new object.
         /// </summary>
         public AstDocReportCOM(string xmlPath)
         {
@@ -38,9 +38,10 @@ namespace AstDocReport
             }
             catch (InvalidOperationException)
             {
+                m_DocReport = new DocumentReport();
             }
-            // Reports are then rendered from the file's own XML and not re-serialized from the
-            // object tree.
+            // Reports are then re-serialized from the loaded object tree, with the properties set
+            // on this object, and no .xml copy is written beside them.
             m_DocReport.m_bUseExistingXML = true;
         }
         public string XmlPath
