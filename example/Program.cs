@@ -68,6 +68,7 @@ namespace Example
             report.AddParagraph(sRatio, (ParagraphStatus)6);
             report.AddParagraph(sResult, result);
             report.AddSection("Weld of the column");
+            report.AddParagraph("joint.png", ParagraphStatus.kPicture);
             report.AddParagraph("sigma<sub>w</sub> = 168 N/mm² ≤ 355 N/mm²");
             report.AddSubSection("Weld stresses");
             report.AddParagraph("tau<sub>||</sub> = 96 N/mm², 10<sup>3</sup> mm³ section modulus", (ParagraphStatus)7);
