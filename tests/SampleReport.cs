@@ -4,6 +4,10 @@ using System.Drawing.Imaging;
 using System.IO;
 using AstDocReport;
 
+// The tests run one at a time: libgdiplus, behind System.Drawing under Mono, can crash the test
+// host when several threads draw at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AstDocReport.Tests
 {
     /// <summary>
