@@ -201,7 +201,7 @@ namespace RTFENGINECOMLib
         /// </summary>
         public void WriteText(string text, string styleName, bool unused)
         {
-            int iStyle = m_Styles.FindIndex(s => s.StyleName == styleName);
+            int iStyle = StyleIndex(styleName);
             OpenParagraph(iStyle);
             WriteRun(text, iStyle >= 0 ? m_Styles[iStyle].CharProp : m_Char, "");
         }
@@ -285,7 +285,7 @@ namespace RTFENGINECOMLib
 
         public void WriteTableTitle(short columns, string[] titles, string styleName, object unused1, object unused2, bool unused3)
         {
-            WriteTableRow(titles, m_ColumnAligns, m_Styles.FindIndex(s => s.StyleName == styleName));
+            WriteTableRow(titles, m_ColumnAligns, StyleIndex(styleName));
         }
 
         public void WriteTableLine(string[] cells, object unused1, object unused2, AdvRtfEngineAlignTypeConstants[] aligns, object unused3, object unused4)
@@ -320,7 +320,7 @@ namespace RTFENGINECOMLib
             for (int i = 0; i < m_Styles.Count; i++)
             {
                 int iLevel = HeadingLevel(m_Styles[i].StyleName);
-                int iNext = m_Styles.FindIndex(s => s.StyleName == m_Styles[i].NextStyleName);
+                int iNext = StyleIndex(m_Styles[i].NextStyleName);
                 styles.Append("{\\s" + (i + 1) + ParFormat(m_Styles[i].ParProp) + (iLevel > 0 ? "\\outlinelevel" + (iLevel - 1) : "")
                     + CharFormat(m_Styles[i].CharProp) + (iNext >= 0 ? "\\snext" + (iNext + 1) : "") + " " + m_Styles[i].StyleName + ";}\r\n");
             }
@@ -348,6 +348,11 @@ namespace RTFENGINECOMLib
             if (styleName != null && styleName.StartsWith("Heading ") && int.TryParse(styleName.Substring("Heading ".Length), out iLevel))
                 return iLevel;
             return 0;
+        }
+
+        private int StyleIndex(string styleName)
+        {
+            return m_Styles.FindIndex(s => s.StyleName == styleName);
         }
 
         private void OpenParagraph(int iStyle)
