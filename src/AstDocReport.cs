@@ -158,18 +158,17 @@ namespace AstDocReport {
         public bool GenerateConclusionReport(string ReportPath)
         {
             bool ret = false;
+            bool bTemp = m_bMakeGreekSubstitutions;
             try
             {
-                bool bTemp = m_bMakeGreekSubstitutions;
                 m_bMakeGreekSubstitutions = false;
 
                 ret = GenerateReport(GetConclusionTransformation(), ReportPath);
-
-                m_bMakeGreekSubstitutions = bTemp;
             }
             catch (Exception)
             {
             }
+            m_bMakeGreekSubstitutions = bTemp;
             return ret;
         }
 
@@ -193,6 +192,7 @@ namespace AstDocReport {
             }
             catch (Exception e)
             {
+                ret = false;
             }
 
             writer.Dispose();
@@ -237,17 +237,17 @@ namespace AstDocReport {
         public bool GenerateShortReport(string ReportPath)
         {
             bool ret = false;
+            bool bTemp = m_bMakeGreekSubstitutions;
             try
             {
-                bool bTemp = m_bMakeGreekSubstitutions;
                 m_bMakeGreekSubstitutions = false;
 
                 ret = GenerateReport(GetShortTransformation(), ReportPath);
-                m_bMakeGreekSubstitutions = bTemp;
             }
             catch (Exception)
             {
             }
+            m_bMakeGreekSubstitutions = bTemp;
             return ret;
         }
 
@@ -299,7 +299,7 @@ namespace AstDocReport {
             get
             {
                 DocumentChapter ret = null;
-                if (CurrentLoadCase != null)
+                if (CurrentLoadCase != null && CurrentLoadCase.Chapter != null)
                 {
                     int index = CurrentLoadCase.Chapter.Length - 1;
                     if (index >= 0) ret = CurrentLoadCase.Chapter[index];
@@ -470,6 +470,7 @@ namespace AstDocReport {
             }
             catch (Exception e)
             {
+                ret = false;
             }
 
             tranformationXml.Close();

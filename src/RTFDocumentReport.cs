@@ -619,14 +619,18 @@ namespace AstDocReport
 
             // Only LoadCase[0] is merged into; every later load case is compared against it. The
             // outer loop runs once per chapter of case 0, so the merge of cases 1..n repeats that
-            // many times. This throws if case 0 has no chapters, because Chapter.Length is read
-            // before the null check.
+            // many times. With no chapters in case 0 nothing is merged, and a later case with no
+            // chapters is passed over.
+            if (m_Report.LoadCase[firstCaseIndex].Chapter == null)
+                return;
             for (int i = 0; i < m_Report.LoadCase[firstCaseIndex].Chapter.Length; i++)
             {
                 if (m_Report.LoadCase[0].Chapter != null)
                 {
                     for (int n = firstCaseIndex + 1; n < m_Report.LoadCase.Length; n++)
                     {
+                        if (m_Report.LoadCase[n].Chapter == null)
+                            continue;
                         DocumentChapter[] chapter = new DocumentChapter[m_Report.LoadCase[firstCaseIndex].Chapter.Length];
                         // Merging works on a copy of the array, but the chapter objects are
                         // shared, so renames and section swaps still change the objects held by
@@ -730,10 +734,13 @@ namespace AstDocReport
                 int index = Array.FindIndex(inputChapters, s => s.Name.Contains(otherChapters[i].Name));
                 if (index != -1)
                 {
-                    DocumentSection[] compareSections = new DocumentSection[inputChapters[index].Section.Length];
-                    Array.Copy(inputChapters[index].Section, compareSections, compareSections.Length);
-                    CompareSections(ref compareSections, otherChapters[i].Section, caseName, firstCaseName);
-                    inputChapters[index].Section = compareSections;
+                    if (inputChapters[index].Section != null && otherChapters[i].Section != null)
+                    {
+                        DocumentSection[] compareSections = new DocumentSection[inputChapters[index].Section.Length];
+                        Array.Copy(inputChapters[index].Section, compareSections, compareSections.Length);
+                        CompareSections(ref compareSections, otherChapters[i].Section, caseName, firstCaseName);
+                        inputChapters[index].Section = compareSections;
+                    }
                 }
                 else if (i == inputChapters.Length)
                 {

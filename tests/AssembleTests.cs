@@ -28,6 +28,8 @@ namespace AstDocReport.Tests
             report.AddSubSection("DS");
             report.AddParagraph("in description subsection");
             report.AddLoadCase("LC");
+            Assert.False(report.AddSection("S"));
+            report.AddParagraph("no chapter yet");
             report.AddChapter("C");
             report.AddParagraph("no section yet");
             report.AddSection("S");
@@ -36,7 +38,7 @@ namespace AstDocReport.Tests
             report.AddParagraph("pic.png", ParagraphStatus.kPicture);
 
             Assert.Equal(new[] { "0:in description" }, Texts(report.Description[0].Paragraph));
-            Assert.Equal(new[] { "0:in description subsection", "0:no section yet" }, Texts(report.Description[0].SubSection[0].Paragraph));
+            Assert.Equal(new[] { "0:in description subsection", "0:no chapter yet", "0:no section yet" }, Texts(report.Description[0].SubSection[0].Paragraph));
             DocumentSection section = report.LoadCase[0].Chapter[0].Section[0];
             Assert.Equal(new[] { "6:in section" }, Texts(section.Paragraph));
             Assert.Equal("SS", section.SubSection[0].Name);

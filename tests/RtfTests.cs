@@ -40,6 +40,24 @@ namespace AstDocReport.Tests
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(sRtf, " Verifications}"));
         }
 
+        [Fact]
+        public void MergingPassesOverLoadCasesAndChaptersWithoutContent()
+        {
+            DocumentReport report = SampleReport.Build();
+            report.DisplayOptions = eDisplayOptions.Detailed;
+            report.LoadCase[0].AddChapter("Notes");
+            report.AddChapter("Notes");
+            Assert.Contains(" Anchors - LC2}\\par", Rtf(report));
+
+            for (int iEmpty = 1; iEmpty >= 0; iEmpty--)
+            {
+                report = SampleReport.Build();
+                report.DisplayOptions = eDisplayOptions.Detailed;
+                report.LoadCase[iEmpty].Chapter = null;
+                Assert.Contains(iEmpty == 1 ? " 72.4%}" : " Base plate 400 x 600}", Rtf(report));
+            }
+        }
+
         [Theory]
         [InlineData(eDisplayOptions.Detailed, "anchor detail|Tension|anchor note|weld detail", "column detail")]
         [InlineData(eDisplayOptions.DetailedForFailedChecksOnly, "anchor detail|Tension|anchor note", "column detail|weld detail")]

@@ -60,6 +60,11 @@ namespace AstDocReport.Tests
             string sGreek = File.ReadAllText(Path.Combine(sFolder, "greek.html"));
             Assert.Contains("<img src=\"joint.png\">", sGreek);
             Assert.Contains("Tension F<sub>t</sub> \u03b1</p>", sGreek);
+
+            report = SampleReport.Build();
+            report.m_bSupportMathMl = true;
+            report.AddParagraph("Nsd<Nrd");
+            Assert.False(report.GenerateDetailedReport(Path.Combine(sFolder, "broken.html")));
         }
     }
 }
