@@ -179,18 +179,16 @@ namespace AstDocReport {
             {
                 Directory.CreateDirectory(ReportPath.Substring(0, ReportPath.Length - Path.GetFileName(ReportPath).Length));
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
-
-            int iExt = ReportPath.LastIndexOf(".");
 
             StreamWriter writer = new StreamWriter(ReportPath, false, System.Text.Encoding.UTF8);
             try
             {
                 writer.WriteLine(warningContent);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 ret = false;
             }
@@ -219,9 +217,9 @@ namespace AstDocReport {
             try
             {
                 int iExt = ReportPath.LastIndexOf(".");
-                string strRTF = ReportPath.Substring(0, iExt); 
+                string strReport = ReportPath.Substring(0, iExt);
 
-                GetReport(strRTF); // sets m_SerializedStream
+                GetReport(strReport); // sets m_SerializedStream
 
                 RTFDocumentReport rtf = new RTFDocumentReport(m_SerializedStream, ReportPath);
 
@@ -395,11 +393,11 @@ namespace AstDocReport {
 
             if (m_bSupportMathMl)
             {
-                MemoryStream strOut;
-                MakeSubstitutions(m_SerializedStream, out strOut);
-                strOut.Capacity = (int)strOut.Length;
-                strOut.Position = 0;
-                return System.Xml.XmlReader.Create(strOut);
+                MemoryStream streamOut;
+                MakeSubstitutions(m_SerializedStream, out streamOut);
+                streamOut.Capacity = (int)streamOut.Length;
+                streamOut.Position = 0;
+                return System.Xml.XmlReader.Create(streamOut);
             }
             else
             {
@@ -407,9 +405,9 @@ namespace AstDocReport {
                 return XmlReader.Create(m_SerializedStream);
             }
         }
-        void MakeSubstitutions(MemoryStream strIn, out MemoryStream strOut)
+        void MakeSubstitutions(MemoryStream streamIn, out MemoryStream streamOut)
         {
-            string str = System.Text.Encoding.UTF8.GetString(strIn.GetBuffer());
+            string str = System.Text.Encoding.UTF8.GetString(streamIn.GetBuffer());
             
             str = str.Replace("&lt;", "<");
             str = str.Replace("&gt;", ">");
@@ -437,15 +435,15 @@ namespace AstDocReport {
             }
 
             byte[] aBytes = System.Text.Encoding.UTF8.GetBytes(str);
-            strOut = new MemoryStream();
-            strOut.Write(aBytes, 0, aBytes.Length);
+            streamOut = new MemoryStream();
+            streamOut.Write(aBytes, 0, aBytes.Length);
         }
 
         string GetTransformationsPath()
         {
             return Autodesk.AdvanceSteel.ASSettings.ASSettingsUtils.XSLTTransformationsPath;
         }
-        bool GenerateReport(XmlReader tranformationXml, string ReportPath)
+        bool GenerateReport(XmlReader transformationXml, string ReportPath)
         {
             bool ret = true;
 
@@ -453,7 +451,7 @@ namespace AstDocReport {
             {
                 Directory.CreateDirectory(ReportPath.Substring(0, ReportPath.Length - Path.GetFileName(ReportPath).Length));
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
 
@@ -462,18 +460,18 @@ namespace AstDocReport {
             XmlReader reportXml = GetReport(strReport);
 
             System.Xml.Xsl.XslCompiledTransform t = new System.Xml.Xsl.XslCompiledTransform();
-            t.Load(tranformationXml);
+            t.Load(transformationXml);
             StreamWriter writer = new StreamWriter(ReportPath, false, System.Text.Encoding.UTF8);
             try
             {                           
                 t.Transform(reportXml, new System.Xml.Xsl.XsltArgumentList(), writer);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 ret = false;
             }
 
-            tranformationXml.Close();
+            transformationXml.Close();
             writer.Dispose();
             writer.Close();
             return ret;
