@@ -27,13 +27,13 @@ namespace AstDocReport
             // the null path.
             if (stream != null && path != null && path != string.Empty)
             {
-                XmlSerializer deserialize = new XmlSerializer(typeof(DocumentReport));
+                XmlSerializer serializer = new XmlSerializer(typeof(DocumentReport));
                 try
                 {
                     // The stream may already have been read, so it is rewound before
                     // deserialising, and rewound again so the caller can reuse it.
                     stream.Position = 0;           //Avoid 'There is an error in XML document' exception.                    
-                    m_Report = (DocumentReport)(deserialize.Deserialize(stream));
+                    m_Report = (DocumentReport)serializer.Deserialize(stream);
                     stream.Position = 0;
                 }
                 catch (System.InvalidOperationException)
@@ -97,9 +97,9 @@ namespace AstDocReport
 
             // Style order matters: each style names the next heading as its follow-on style.
             // Heading 1 and 2 drive the level 2 TOC written below.
-            AdvRTFEngineStyleSheet style3 = getStyle("Table Title", "Heading 1", ColorToUInt(Color.Black), 9, 200, AdvRtfEngineAlignTypeConstants.advAlignCenter);
-            AdvRTFEngineStyleSheet style = getStyle("Heading 1", "Heading 2", ColorToUInt(Color.Black), 16, 200, AdvRtfEngineAlignTypeConstants.advAlignCenter);
-            AdvRTFEngineStyleSheet style2 = getStyle("Heading 2", "Heading 3", ColorToUInt(Color.Blue), 11, 100, AdvRtfEngineAlignTypeConstants.advAlignLeft);
+            AdvRTFEngineStyleSheet style3 = GetStyle("Table Title", "Heading 1", ColorToUInt(Color.Black), 9, 200, AdvRtfEngineAlignTypeConstants.advAlignCenter);
+            AdvRTFEngineStyleSheet style = GetStyle("Heading 1", "Heading 2", ColorToUInt(Color.Black), 16, 200, AdvRtfEngineAlignTypeConstants.advAlignCenter);
+            AdvRTFEngineStyleSheet style2 = GetStyle("Heading 2", "Heading 3", ColorToUInt(Color.Blue), 11, 100, AdvRtfEngineAlignTypeConstants.advAlignLeft);
 
             rtfDoc.WriteStyleToStylesTableS(ref style3, ref style3.CharProp, ref style3.ParProp);
             rtfDoc.WriteStyleToStylesTableS(ref style, ref style.CharProp, ref style.ParProp);
@@ -201,7 +201,7 @@ namespace AstDocReport
         }
 
         /// <summary>
-        /// Transfert a Color to an UInt representing it. (we need to swap byte3 and byte1)
+        /// Turn a Color into the UInt representing it. (we need to swap byte3 and byte1)
         /// </summary>
         /// <param name="color"></param>
         /// <returns></returns>
@@ -213,7 +213,7 @@ namespace AstDocReport
         }
 
         /// <summary>
-        /// Make some subsitutions in the xml.
+        /// Make some substitutions in the xml.
         /// </summary>
         /// <param name="str"></param>
         private void MakeSubstitutions(ref String str)
@@ -259,10 +259,10 @@ namespace AstDocReport
         #region Write Chapter
 
         /// <summary>
-        /// Write chapters to the rft
+        /// Write chapters to the RTF
         /// </summary>
         /// <param name="rtfDoc"></param>
-        /// <param name="chapter"></param>
+        /// <param name="chapters"></param>
         private void ReportChapters(AdvRtfDocumentEngine rtfDoc, DocumentChapter[] chapters, ArrayList arrImagesToDelete,
             AdvRTFEngineStyleSheet headingStyle1, AdvRTFEngineStyleSheet headingStyle2)
         {
@@ -274,7 +274,7 @@ namespace AstDocReport
         }
 
         /// <summary>
-        /// Write sections to the rft
+        /// Write sections to the RTF
         /// </summary>
         /// <param name="rtfDoc"></param>
         /// <param name="chapter"></param>
@@ -301,10 +301,10 @@ namespace AstDocReport
         }
 
         /// <summary>
-        /// Write Subsections to the rft
+        /// Write Subsections to the RTF
         /// </summary>
         /// <param name="rtfDoc"></param>
-        /// <param name="section"></param>
+        /// <param name="subSections"></param>
         private void ReportSubSections(AdvRtfDocumentEngine rtfDoc, ArrayList arrImagesToDelete, DocumentSubSection[] subSections)
         {
             if (subSections != null)
@@ -424,8 +424,8 @@ namespace AstDocReport
                 {
                     // Sub and sup tags are written through WriteSymbolText. The text between
                     // matches is written unchanged, and the final WriteParagraph ends the line.
-                    Regex Res = new Regex("<sub>\\s*(?<sub>[^<]+)\\s*</sub>|<sup>\\s*(?<sup>[^<]+)\\s*</sup>");
-                    MatchCollection mcSub = Res.Matches(paragraphText);
+                    Regex regex = new Regex("<sub>\\s*(?<sub>[^<]+)\\s*</sub>|<sup>\\s*(?<sup>[^<]+)\\s*</sup>");
+                    MatchCollection mcSub = regex.Matches(paragraphText);
 
                     if (mcSub.Count == 0)
                     {
@@ -493,7 +493,7 @@ namespace AstDocReport
                 ArrayList Titles = new ArrayList();
 
                 Array.ForEach(table.Row[0].Column, col => Titles.Add(col.Text));
-                rtfDoc.StartTable(COLS, AdvRtfEngineWidthConstants.advCentimeter, GetTitleWidts(table), false);
+                rtfDoc.StartTable(COLS, AdvRtfEngineWidthConstants.advCentimeter, GetCellWidths(table), false);
                 for (short i = 0; i < COLS; i++)
                 {
                     rtfDoc.SetTableDataFormatD(i, AdvRtfEngineBorderStyleConstants.advBorderStyle_Single, AdvRtfEngineBorderTypeConstants.BORDER_ALL, GetAlignType(table.Row[0].Column[i].Align), 0, true);
@@ -518,13 +518,13 @@ namespace AstDocReport
         #region Styles
 
 
-        private static AdvRTFEngineStyleSheet getStyle(string sStyleName, string sNextSyleName, uint nColor, short fontSize, short paragraphSpacing, AdvRtfEngineAlignTypeConstants paragraphAlignment)
+        private static AdvRTFEngineStyleSheet GetStyle(string sStyleName, string sNextStyleName, uint nColor, short fontSize, short paragraphSpacing, AdvRtfEngineAlignTypeConstants paragraphAlignment)
         {
             AdvRTFEngineStyleSheet myStyle = new AdvRTFEngineStyleSheet();
             myStyle.AutoUpdate = 1;
             myStyle.BaseStyleName = sStyleName;
             myStyle.StyleName = sStyleName;
-            myStyle.NextStyleName = sNextSyleName;
+            myStyle.NextStyleName = sNextStyleName;
             myStyle.CharacterStyle = 0;
 
             myStyle.StyleRTFSpecs = "None";
@@ -546,7 +546,7 @@ namespace AstDocReport
                 case TableAlignment.center:
                     return AdvRtfEngineAlignTypeConstants.advAlignCenter;
                 case TableAlignment.left:
-                    return AdvRtfEngineAlignTypeConstants.advAlignLeft; ;
+                    return AdvRtfEngineAlignTypeConstants.advAlignLeft;
                 case TableAlignment.right:
                     return AdvRtfEngineAlignTypeConstants.advAlignRight;
                 default:
@@ -554,7 +554,7 @@ namespace AstDocReport
             }
         }
 
-        private static double[] GetTitleWidts(DocumentTable table)
+        private static double[] GetCellWidths(DocumentTable table)
         {
             double MAX_COL = 17.6;
 
@@ -586,9 +586,9 @@ namespace AstDocReport
             double totalCellsWidths = 0;
             double maxTableWidth = MAX_COL;
 
-            for (int io = 0; io < arrList.Count; io++)
+            for (int col = 0; col < arrList.Count; col++)
             {
-                totalCellsWidths += (double)arrList[io];
+                totalCellsWidths += (double)arrList[col];
             }
 
             // The engine takes one width per cell of every row, so the per-column list is repeated
@@ -643,52 +643,52 @@ namespace AstDocReport
                 }
             }
 
-            List<DocumentChapter> arrDescriptionChapters = new List<DocumentChapter>();
+            List<DocumentChapter> arrFilteredChapters = new List<DocumentChapter>();
             // Second pass: each chapter is filtered by the display option. Sections, subsections
             // and chapters that end up with no paragraphs are dropped, and the result replaces
             // case 0's chapters.
             foreach (DocumentChapter chapterToCompare in m_Report.LoadCase[0].Chapter)
             {
-                List<DocumentSection> arrDescriptionSections = new List<DocumentSection>();
+                List<DocumentSection> arrFilteredSections = new List<DocumentSection>();
                 if (chapterToCompare.Section != null)
                 {
-                    //Preparation of the description.
+                    //Filter each section.
                     foreach (DocumentSection sectionToCompare in chapterToCompare.Section)
                     {
-                        DocumentParagraph[] arrDescriptionParagraphsToInsert = new DocumentParagraph[0];
+                        DocumentParagraph[] arrSectionParagraphsToInsert = new DocumentParagraph[0];
                         if (sectionToCompare.Paragraph != null)
                         {
-                            arrDescriptionParagraphsToInsert = new DocumentParagraph[sectionToCompare.Paragraph.Length];
-                            Array.Copy(sectionToCompare.Paragraph, arrDescriptionParagraphsToInsert, arrDescriptionParagraphsToInsert.Length);
-                            GetParagraph(ref arrDescriptionParagraphsToInsert);
+                            arrSectionParagraphsToInsert = new DocumentParagraph[sectionToCompare.Paragraph.Length];
+                            Array.Copy(sectionToCompare.Paragraph, arrSectionParagraphsToInsert, arrSectionParagraphsToInsert.Length);
+                            GetParagraph(ref arrSectionParagraphsToInsert);
                             // In Detailed mode the filter only decides whether anything is kept.
                             // If any paragraph passes, the whole unfiltered set is written,
                             // including the status 0, 4 and 7 lines.
-                            if (m_Report.DisplayOptions == eDisplayOptions.Detailed && arrDescriptionParagraphsToInsert.Length != 0)
+                            if (m_Report.DisplayOptions == eDisplayOptions.Detailed && arrSectionParagraphsToInsert.Length != 0)
                             {
-                                arrDescriptionParagraphsToInsert = sectionToCompare.Paragraph;
+                                arrSectionParagraphsToInsert = sectionToCompare.Paragraph;
                             }
                         }
-                        List<DocumentSubSection> arrDescriptionSubSections = new List<DocumentSubSection>();
+                        List<DocumentSubSection> arrFilteredSubSections = new List<DocumentSubSection>();
                         if (sectionToCompare.SubSection != null)
                         {
-                            foreach (DocumentSubSection descSubSection in sectionToCompare.SubSection)
+                            foreach (DocumentSubSection subSectionToCompare in sectionToCompare.SubSection)
                             {
-                                if (descSubSection.Paragraph != null)
+                                if (subSectionToCompare.Paragraph != null)
                                 {
-                                    DocumentParagraph[] arrSubSectionParagraphsToInsert = new DocumentParagraph[descSubSection.Paragraph.Length];
-                                    Array.Copy(descSubSection.Paragraph, arrSubSectionParagraphsToInsert, arrSubSectionParagraphsToInsert.Length);
+                                    DocumentParagraph[] arrSubSectionParagraphsToInsert = new DocumentParagraph[subSectionToCompare.Paragraph.Length];
+                                    Array.Copy(subSectionToCompare.Paragraph, arrSubSectionParagraphsToInsert, arrSubSectionParagraphsToInsert.Length);
                                     GetParagraph(ref arrSubSectionParagraphsToInsert);
                                     if (m_Report.DisplayOptions == eDisplayOptions.Detailed && arrSubSectionParagraphsToInsert.Length != 0)
                                     {
-                                        arrSubSectionParagraphsToInsert = descSubSection.Paragraph;
+                                        arrSubSectionParagraphsToInsert = subSectionToCompare.Paragraph;
                                     }
                                     if (arrSubSectionParagraphsToInsert.Length != 0)
                                     {
-                                        arrDescriptionSubSections.Add(
+                                        arrFilteredSubSections.Add(
                                            new DocumentSubSection()
                                            {
-                                               Name = descSubSection.Name,
+                                               Name = subSectionToCompare.Name,
                                                Paragraph = arrSubSectionParagraphsToInsert
                                            });
                                     }
@@ -698,29 +698,29 @@ namespace AstDocReport
                         // A section is kept when it has its own paragraphs or at least one
                         // subsection that survived. A section with nothing left is omitted from
                         // the report.
-                        if (arrDescriptionParagraphsToInsert.Length != 0 || arrDescriptionSubSections.Count != 0)
+                        if (arrSectionParagraphsToInsert.Length != 0 || arrFilteredSubSections.Count != 0)
                         {
-                            arrDescriptionSections.Add(
+                            arrFilteredSections.Add(
                                 new DocumentSection()
                                 {
                                     Name = sectionToCompare.Name,
-                                    Paragraph = arrDescriptionParagraphsToInsert,
-                                    SubSection = arrDescriptionSubSections.ToArray()
+                                    Paragraph = arrSectionParagraphsToInsert,
+                                    SubSection = arrFilteredSubSections.ToArray()
                                 });
                         }
                     }
                 }
-                if (arrDescriptionSections.Count != 0)
+                if (arrFilteredSections.Count != 0)
                 {
-                    arrDescriptionChapters.Add(
+                    arrFilteredChapters.Add(
                         new DocumentChapter()
                         {
                             Name = chapterToCompare.Name,
-                            Section = arrDescriptionSections.ToArray()
+                            Section = arrFilteredSections.ToArray()
                         });
                 }
             }
-            m_Report.LoadCase[0].Chapter = arrDescriptionChapters.ToArray();
+            m_Report.LoadCase[0].Chapter = arrFilteredChapters.ToArray();
         }
 
         #region Compare chapters
@@ -750,7 +750,7 @@ namespace AstDocReport
                 }
                 else
                 {
-                    DocumentChapter[] chapterRight = new DocumentChapter[inputChapters.Length - (i)];
+                    DocumentChapter[] chapterRight = new DocumentChapter[inputChapters.Length - i];
                     Array.Copy(inputChapters, i, chapterRight, 0, chapterRight.Length);
                     // This stores the other case's own object and renames it, so the other load
                     // case's chapter is renamed too.
@@ -765,7 +765,7 @@ namespace AstDocReport
         #endregion
 
         #region Compare sections
-        private void CompareSections(ref DocumentSection[] inputSections, DocumentSection[] otherSections, string caseName, string firsLoadCase)
+        private void CompareSections(ref DocumentSection[] inputSections, DocumentSection[] otherSections, string caseName, string firstCaseName)
         {
             for (int i = 0; i < otherSections.Length; i++)
             {
@@ -788,14 +788,14 @@ namespace AstDocReport
                         }
                         else if (bDoubleValueFound && InsertCaseName(inputSections[indexSection].Name))
                         {
-                            inputSections[indexSection].Name += " - " + firsLoadCase;
+                            inputSections[indexSection].Name += " - " + firstCaseName;
                         }
                     }
                     if (inputSections[indexSection].SubSection != null && otherSections[i].SubSection != null)
                     {
                         DocumentSubSection[] compareSubSections = new DocumentSubSection[inputSections[indexSection].SubSection.Length];
                         Array.Copy(inputSections[indexSection].SubSection, compareSubSections, compareSubSections.Length);
-                        CompareSubSections(ref compareSubSections, otherSections[i].SubSection, caseName, firsLoadCase);
+                        CompareSubSections(ref compareSubSections, otherSections[i].SubSection, caseName, firstCaseName);
                         inputSections[indexSection].SubSection = compareSubSections;
                     }
 
@@ -808,7 +808,7 @@ namespace AstDocReport
                 }
                 else
                 {
-                    DocumentSection[] sectionsRight = new DocumentSection[inputSections.Length - (i)];
+                    DocumentSection[] sectionsRight = new DocumentSection[inputSections.Length - i];
                     Array.Copy(inputSections, i, sectionsRight, 0, sectionsRight.Length);
                     inputSections[i] = otherSections[i];
                     inputSections[i].Name = otherSections[i].Name + " - " + caseName;
@@ -825,24 +825,24 @@ namespace AstDocReport
         {
             for (int i = 0; i < otherSubSections.Length; i++)
             {
-                int indexsubSection = Array.FindIndex(inputSubSections, s => s.Name.Contains(otherSubSections[i].Name));
-                if (indexsubSection != -1)
+                int indexSubSection = Array.FindIndex(inputSubSections, s => s.Name.Contains(otherSubSections[i].Name));
+                if (indexSubSection != -1)
                 {
-                    if (inputSubSections[indexsubSection].Paragraph != null && otherSubSections[i].Paragraph != null)
+                    if (inputSubSections[indexSubSection].Paragraph != null && otherSubSections[i].Paragraph != null)
                     {
-                        DocumentParagraph[] compareParagraph = new DocumentParagraph[inputSubSections[indexsubSection].Paragraph.Length];
-                        Array.Copy(inputSubSections[indexsubSection].Paragraph, compareParagraph, compareParagraph.Length);
+                        DocumentParagraph[] compareParagraph = new DocumentParagraph[inputSubSections[indexSubSection].Paragraph.Length];
+                        Array.Copy(inputSubSections[indexSubSection].Paragraph, compareParagraph, compareParagraph.Length);
                         bool bDoubleValueFound, bInsert;
                         CompareParagraphs(ref compareParagraph, otherSubSections[i].Paragraph, out bDoubleValueFound, out bInsert);
 
                         if (bInsert)
                         {
-                            inputSubSections[indexsubSection].Paragraph = compareParagraph;
-                            inputSubSections[indexsubSection].Name = otherSubSections[i].Name + " - " + caseName;
+                            inputSubSections[indexSubSection].Paragraph = compareParagraph;
+                            inputSubSections[indexSubSection].Name = otherSubSections[i].Name + " - " + caseName;
                         }
-                        else if (bDoubleValueFound && InsertCaseName(inputSubSections[indexsubSection].Name))
+                        else if (bDoubleValueFound && InsertCaseName(inputSubSections[indexSubSection].Name))
                         {
-                            inputSubSections[indexsubSection].Name += " - " + firstCaseName;
+                            inputSubSections[indexSubSection].Name += " - " + firstCaseName;
                         }
 
                     }
@@ -855,7 +855,7 @@ namespace AstDocReport
                 }
                 else
                 {
-                    DocumentSubSection[] sectionsRight = new DocumentSubSection[inputSubSections.Length - (i)];
+                    DocumentSubSection[] sectionsRight = new DocumentSubSection[inputSubSections.Length - i];
                     Array.Copy(inputSubSections, i, sectionsRight, 0, sectionsRight.Length);
                     inputSubSections[i] = otherSubSections[i];
                     inputSubSections[i].Name = otherSubSections[i].Name + " - " + caseName;
