@@ -379,7 +379,7 @@ namespace AstDocReport
                     rtfDoc.SetBold(true);
                     rtfDoc.SetItalic(false);
                     break;
-                case 5:
+                case (int)ParagraphStatus.kPicture:
                     {
                         //Image
                         string sImage = "";
@@ -406,7 +406,7 @@ namespace AstDocReport
                         }
                     }
                     break;
-                case 0:
+                case (int)ParagraphStatus.kNone:
 
                     break;
                 case 6:
@@ -625,7 +625,7 @@ namespace AstDocReport
                 return;
             for (int i = 0; i < m_Report.LoadCase[firstCaseIndex].Chapter.Length; i++)
             {
-                if (m_Report.LoadCase[0].Chapter != null)
+                if (m_Report.LoadCase[firstCaseIndex].Chapter != null)
                 {
                     for (int n = firstCaseIndex + 1; n < m_Report.LoadCase.Length; n++)
                     {
@@ -635,10 +635,10 @@ namespace AstDocReport
                         // Merging works on a copy of the array, but the chapter objects are
                         // shared, so renames and section swaps still change the objects held by
                         // case 0.
-                        Array.Copy(m_Report.LoadCase[0].Chapter, chapter, chapter.Length);
+                        Array.Copy(m_Report.LoadCase[firstCaseIndex].Chapter, chapter, chapter.Length);
                         //Compare Chapters
                         CompareChapters(ref chapter, m_Report.LoadCase[n].Chapter, m_Report.LoadCase[n].Name, m_Report.LoadCase[firstCaseIndex].Name);
-                        m_Report.LoadCase[0].Chapter = chapter;
+                        m_Report.LoadCase[firstCaseIndex].Chapter = chapter;
                     }
                 }
             }
@@ -647,7 +647,7 @@ namespace AstDocReport
             // Second pass: each chapter is filtered by the display option. Sections, subsections
             // and chapters that end up with no paragraphs are dropped, and the result replaces
             // case 0's chapters.
-            foreach (DocumentChapter chapterToCompare in m_Report.LoadCase[0].Chapter)
+            foreach (DocumentChapter chapterToCompare in m_Report.LoadCase[firstCaseIndex].Chapter)
             {
                 List<DocumentSection> arrFilteredSections = new List<DocumentSection>();
                 if (chapterToCompare.Section != null)
@@ -720,7 +720,7 @@ namespace AstDocReport
                         });
                 }
             }
-            m_Report.LoadCase[0].Chapter = arrFilteredChapters.ToArray();
+            m_Report.LoadCase[firstCaseIndex].Chapter = arrFilteredChapters.ToArray();
         }
 
         #region Compare chapters
@@ -940,7 +940,7 @@ namespace AstDocReport
             if (m_Report.DisplayOptions == eDisplayOptions.Detailed)
             {
                 paragraph = Array.FindAll(paragraph, p => p.ParagraphStatus == 1 || p.ParagraphStatus == 2
-                     || p.ParagraphStatus == 3 || p.ParagraphStatus == 5 || p.ParagraphStatus == 6);
+                     || p.ParagraphStatus == 3 || p.ParagraphStatus == (int)ParagraphStatus.kPicture || p.ParagraphStatus == 6);
             }
             else
             {
@@ -953,7 +953,7 @@ namespace AstDocReport
                 {
                     if (eDisplayOptions.None == m_Report.DisplayOptions)
                     {
-                        paragraph = Array.FindAll(paragraph, p => p.ParagraphStatus == 6 || p.ParagraphStatus == 1 || p.ParagraphStatus == 2 || p.ParagraphStatus == 5);
+                        paragraph = Array.FindAll(paragraph, p => p.ParagraphStatus == 6 || p.ParagraphStatus == 1 || p.ParagraphStatus == 2 || p.ParagraphStatus == (int)ParagraphStatus.kPicture);
                     }
                     else
                     {
@@ -964,7 +964,7 @@ namespace AstDocReport
                             // without red.
                             if (Array.Find(paragraph, p => p.ParagraphStatus == 2) == null)
                             {
-                                paragraph = Array.FindAll(paragraph, p => p.ParagraphStatus == 6 || p.ParagraphStatus == 1 || p.ParagraphStatus == 5);
+                                paragraph = Array.FindAll(paragraph, p => p.ParagraphStatus == 6 || p.ParagraphStatus == 1 || p.ParagraphStatus == (int)ParagraphStatus.kPicture);
                             }
                         }
                     }
