@@ -625,21 +625,18 @@ namespace AstDocReport
                 return;
             for (int i = 0; i < m_Report.LoadCase[firstCaseIndex].Chapter.Length; i++)
             {
-                if (m_Report.LoadCase[firstCaseIndex].Chapter != null)
+                for (int n = firstCaseIndex + 1; n < m_Report.LoadCase.Length; n++)
                 {
-                    for (int n = firstCaseIndex + 1; n < m_Report.LoadCase.Length; n++)
-                    {
-                        if (m_Report.LoadCase[n].Chapter == null)
-                            continue;
-                        DocumentChapter[] chapter = new DocumentChapter[m_Report.LoadCase[firstCaseIndex].Chapter.Length];
-                        // Merging works on a copy of the array, but the chapter objects are
-                        // shared, so renames and section swaps still change the objects held by
-                        // case 0.
-                        Array.Copy(m_Report.LoadCase[firstCaseIndex].Chapter, chapter, chapter.Length);
-                        //Compare Chapters
-                        CompareChapters(ref chapter, m_Report.LoadCase[n].Chapter, m_Report.LoadCase[n].Name, m_Report.LoadCase[firstCaseIndex].Name);
-                        m_Report.LoadCase[firstCaseIndex].Chapter = chapter;
-                    }
+                    if (m_Report.LoadCase[n].Chapter == null)
+                        continue;
+                    DocumentChapter[] chapter = new DocumentChapter[m_Report.LoadCase[firstCaseIndex].Chapter.Length];
+                    // Merging works on a copy of the array, but the chapter objects are
+                    // shared, so renames and section swaps still change the objects held by
+                    // case 0.
+                    Array.Copy(m_Report.LoadCase[firstCaseIndex].Chapter, chapter, chapter.Length);
+                    //Compare Chapters
+                    CompareChapters(ref chapter, m_Report.LoadCase[n].Chapter, m_Report.LoadCase[n].Name, m_Report.LoadCase[firstCaseIndex].Name);
+                    m_Report.LoadCase[firstCaseIndex].Chapter = chapter;
                 }
             }
 
